@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class MenuText : MenuControl
+{
+    public override void Draw()
+    {
+        GUI.Label(Position, Text, Style);
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class TargetSpot : MonoBehaviour
+{
+    public float TimeToPark;
+}
