@@ -10,18 +10,9 @@ namespace UnityEngine
 {
     public class Object
     {
-        string objectName;
+        public virtual string name { get; set; }
 
-        public virtual string name
-        {
-            get { return objectName; }
-            set { objectName = value; }
-        }
-
-        /// <summary>
-        /// Copies a GameObject with its components, transform values and children; the copy is
-        /// named "(Clone)" and put at the scene's root.
-        /// </summary>
+        // Copies a GameObject with its components' fields, transform values and children.
         public static T Instantiate<T>(T original) where T : Object
         {
             var copy = Copy((GameObject)(Object)original, null);
@@ -55,9 +46,7 @@ namespace UnityEngine
             GameObject.roots.Remove(gameObject);
         }
 
-        /// <summary>
-        /// Components on objects active in the hierarchy only.
-        /// </summary>
+        // Components on objects active in the hierarchy only.
         public static T[] FindObjectsOfType<T>() where T : Object
         {
             return GameObject.roots.ToList().SelectMany(root => root.GetComponentsInChildren<T>()).ToArray();
@@ -136,9 +125,7 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>
-        /// An active root by name, as "/Name".
-        /// </summary>
+        // An active root by name, as "/Name".
         public static GameObject Find(string path)
         {
             return roots.FirstOrDefault(root => root.activeSelf && "/" + root.name == path);
@@ -153,7 +140,6 @@ namespace UnityEngine
         public override string name
         {
             get { return gameObject.name; }
-            set { gameObject.name = value; }
         }
 
         public T GetComponent<T>()
@@ -161,7 +147,7 @@ namespace UnityEngine
             return gameObject.GetComponent<T>();
         }
 
-        internal virtual Component Copy()
+        internal Component Copy()
         {
             return (Component)MemberwiseClone();
         }
@@ -176,9 +162,7 @@ namespace UnityEngine
         public Vector3 localEulerAngles;
         public Vector3 localScale = new Vector3(1, 1, 1);
 
-        /// <summary>
-        /// Setting it moves the object under the new parent, or to the scene's root.
-        /// </summary>
+        // Setting it moves the object under the new parent, or to the scene's root.
         public Transform parent
         {
             get { return parentTransform; }
@@ -201,13 +185,6 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool started;
-
-        internal override Component Copy()
-        {
-            var copy = (MonoBehaviour)base.Copy();
-            copy.started = false;
-            return copy;
-        }
     }
 
     public class Rigidbody : Component
@@ -234,14 +211,12 @@ namespace UnityEngine
         }
     }
 
-    // No renderer: where a control is drawn has no effect.
     public struct Rect
     {
     }
 
     public struct Color
     {
-        public float r, g, b, a;
     }
 
     public class Texture2D : Object
@@ -292,10 +267,8 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>
-    /// No renderer: each call adds its caption and its normal background's name to this frame's
-    /// screen text; a button returns true when the host's pending click names its caption.
-    /// </summary>
+    // No renderer: each call adds its caption and background to this frame's screen text; a button
+    // returns true when the host's pending click names its caption.
     public static class GUI
     {
         public static readonly List<string> ScreenText = new List<string>();
@@ -345,20 +318,13 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static void Log(object message)
-        {
-            Console.WriteLine(message);
-        }
-
         public static void LogError(object message)
         {
             Console.Error.WriteLine(message);
         }
     }
 
-    /// <summary>
-    /// Prefs are kept in a key=value text file, named by the setting PLAYERPREFS (playerprefs.txt).
-    /// </summary>
+    // Prefs are kept in a key=value text file that the setting PLAYERPREFS names.
     public static class PlayerPrefs
     {
         public static int GetInt(string key, int defaultValue)
@@ -378,10 +344,7 @@ namespace UnityEngine
     {
     }
 
-    /// <summary>
-    /// The host's side of the engine: a new scene, and frames that call Start once, then Update, then
-    /// OnGUI on the enabled behaviours of active objects.
-    /// </summary>
+    // The host's side: a new scene, and frames that call Start once, then Update, then OnGUI.
     public static class PlayerLoop
     {
         public const float Step = 0.1f;

@@ -17,7 +17,7 @@ public abstract class SceneTests
 
     protected SceneTests()
     {
-        string prefs = Path.GetTempFileName(), scores = Path.GetTempFileName();
+        string prefs = Path.Combine(Path.GetTempPath(), "prefs.txt"), scores = Path.Combine(Path.GetTempPath(), "scores.txt");
         File.WriteAllText(prefs, "Guest.UnlockedLevels=2\nUser.alice.UnlockedLevels=3\nUser.alice.GlobalScore=777\n");
         File.WriteAllLines(scores, Enumerable.Range(1, 25).Select(i => "p" + i + ";" + i * 10 + ";2026-01-02"));
         Environment.SetEnvironmentVariable("PLAYERPREFS", prefs);
@@ -99,13 +99,13 @@ public class JobTests : SceneTests
     {
         Program.Send("IdNetPlay", "ActivateMenu");
         Console.SetIn(new StringReader("\n"));
-        Click("Register");
+        Click("Sign in");
         Assert.Equal("IdNetPlay", Shown);
         Assert.True(Find<MenuScreen>("IdNetPlay").Active);
         Assert.False(IdNetManager.I.IsLogedIn());
 
         Console.SetIn(new StringReader("alice\n"));
-        Click("Sign in");
+        Click("Register");
         Assert.Equal("Levels", Shown);
         Assert.False(Find<MenuScreen>("IdNetPlay").Active);
         Assert.Equal("alice", IdNetManager.I.GetCurrentUser().Nickname);
