@@ -96,9 +96,9 @@ public class IdNetLeaderBoardListener : AMenuControlListener
             }
             
 
-            // Next shows only while the list reaches the window's end, e.g. with 25 scores and a
-            // window of 10 to 20, upperLimit 20 is not above 25, so Next stays.
-            if(upperLimit > highScoreList.Count) {
+            // Next shows only while the list goes past the window's end, e.g. with 25 scores and a
+            // window of 10 to 20, upperLimit 20 is below 25, so Next stays.
+            if(upperLimit >= highScoreList.Count) {
                 NextScorePage.gameObject.SetActive(false);
             } else {
                 NextScorePage.gameObject.SetActive(true);

@@ -181,8 +181,12 @@ public class JobTests : SceneTests
         Assert.Equal("25.", rows[4].Position.Text);
         Assert.Equal("-", rows[5].Position.Text);
         Assert.DoesNotContain("[Next]", GUI.ScreenText);
+        // 20 scores end where the window 10 to 20 ends: no Next to an empty page.
+        string scores = Environment.GetEnvironmentVariable("IDNET_HIGHSCORES");
+        File.WriteAllLines(scores, File.ReadAllLines(scores).Take(20));
         Click("Prev");
         Assert.Equal("11.", rows[0].Position.Text);
+        Assert.DoesNotContain("[Next]", GUI.ScreenText);
     }
 
     [Fact]
