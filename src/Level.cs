@@ -53,9 +53,9 @@ public class Level
       currentMapObjects.AddRange(_pooled);
     }
 
-    var guiManagersParent = (GameObject.Find("/LevelData") == null) ? null : GameObject.Find("/LevelData").transform;
+    var levelDataParent = (GameObject.Find("/LevelData") == null) ? null : GameObject.Find("/LevelData").transform;
     // Without a /LevelData root nothing is placed or cleaned up.
-    if (guiManagersParent == null) return;
+    if (levelDataParent == null) return;
     foreach (var mapPiece in this.MapPieces)
     {
       // Matching is by exact name, so instances must lose the "(Clone)" suffix; Ext.Instantiate
@@ -90,8 +90,8 @@ public class Level
       if (resultObject.GetComponent<Rigidbody>() != null)
         GameManager.StopObject(resultObject.GetComponent<Rigidbody>(), true);
 
-      if (resultObject.parent != guiManagersParent)
-        resultObject.parent = guiManagersParent;
+      if (resultObject.parent != levelDataParent)
+        resultObject.parent = levelDataParent;
     }
 
 
