@@ -60,7 +60,7 @@ public abstract class SceneTests
 }
 
 /// <summary>
-/// One test a job of shared/JOBS.md, through the start's scene and the clicks a player makes.
+/// One test for each job the game offers, through the start's scene and the clicks a player makes.
 /// </summary>
 public class JobTests : SceneTests
 {
